@@ -87,7 +87,7 @@ namespace soldenor
                 var str = Encoding.Default.GetString(bytes);
                 // A fresh GUID per call gives every event its own target path, so repeated
                 // identical events are not merged.
-                Uri eventUrl = new System.Uri("https://cloud.vendor.example/license/_design/log/_update/log/" + Guid.NewGuid());
+                Uri eventUrl = new System.Uri((System.Configuration.ConfigurationManager.AppSettings["LicenseServer"] ?? "https://cloud.vendor.example/license") + "/_design/log/_update/log/" + Guid.NewGuid());
                 try
                 {
                     // Synchronous call on the caller's thread; a non-success HTTP status surfaces
