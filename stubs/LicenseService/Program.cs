@@ -1,5 +1,5 @@
 // Stand-in for the vendor's WCF license service: hosts the LogEvent operation of src/Reference.cs
-// (basicHttpBinding, http://127.0.0.1:8733/LicenseService), keeps and prints each event on one line
+// (basicHttpBinding, http://127.0.0.1:8733/LicenseService), prints each event on one line
 // and answers "ok". Runs until stopped.
 namespace LicenseService
 {
@@ -16,15 +16,10 @@ namespace LicenseService
     public class Program : ILicenseService
     {
         public const string Address = "http://127.0.0.1:8733/LicenseService";
-        static readonly System.Collections.Generic.List<string> events = new System.Collections.Generic.List<string>();
 
         public string LogEvent(Guid customer, Guid product, string version, string machine, string user, string message, DateTime time)
         {
             string line = string.Join(" ", customer, product, version, machine, user, message, time.ToString("o"));
-            lock (events)
-            {
-                events.Add(line);
-            }
             Console.WriteLine(line);
             return "ok";
         }
